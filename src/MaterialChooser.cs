@@ -7,6 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class MaterialChooser : MonoBehaviour
 {
+    private static readonly System.Random random = new System.Random();
     private MaterialHolder materialHolder;
     private List<MaterialData> availableMaterials;
     public void Run()
@@ -87,7 +88,7 @@ public class MaterialChooser : MonoBehaviour
 
         if (doesInverse && (materialHolder.currentDepth < (exponentialEnd + intervalValue)))
         {
-            float tExponential = Mathf.Pow(Mathf.InverseLerp((exponentialStart + intervalValue), (exponentialEnd + intervalValue), materialHolder.currentDepth), 2);
+            float tExponential = Mathf.Pow(Mathf.InverseLerp(exponentialEnd, (exponentialEnd + intervalValue), materialHolder.currentDepth), 2);
             return Mathf.Lerp(endValue, startValue, tExponential);
         }
 
@@ -108,7 +109,7 @@ public class MaterialChooser : MonoBehaviour
 
         // A draw in [0, total). If every weight is zero, the value is 0 and the first entry
         // matches at the <= test.
-        float randomValue = (float)(new System.Random().NextDouble() * totalWeight);
+        float randomValue = (float)(random.NextDouble() * totalWeight);
         float currentWeight = 0;
 
         foreach (var material in availableMaterials)
